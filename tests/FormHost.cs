@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace X_SerialPort_NET.Tests
+{
+    /// <summary>
+    /// Runs a MainForm with its own message loop on a UI thread, as Program.Main does, and reaches
+    /// its controls and handlers by the names the designer gives them.
+    /// </summary>
+    sealed class FormHost : IDisposable
+    {
+        public const int Timeout = 15000;
+        public readonly MainForm Form;
+        readonly Thread thread;
+
+        public FormHost(string language)
+        {
+            var shown = new ManualResetEventSlim();
+            MainForm form = null;
+            thread = new Thread(() =>
+            {
+                form = new MainForm(language);
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(shown.Wait(60000), "the main form did not show");
+            Form = form;
+        }
+
+        public T Get<T>(string field) => (T)Field(Form, field);
+
+        public static object Field(object target, string name) =>
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+        /// <summary>Runs code on the UI thread, failing instead of hanging when it does not return.</summary>
+        public T Ui<T>(Func<T> func)
+        {
+            IAsyncResult result = Form.BeginInvoke(func);
+            Assert.True(result.AsyncWaitHandle.WaitOne(Timeout), "the UI thread did not answer");
+            return (T)Form.EndInvoke(result);
+        }
+
+        public void Ui(Action action) => Ui(() => { action(); return 0; });
+
+        /// <summary>Calls a handler of the form, such as "btn_connect_Click", on the UI thread.</summary>
+        public void Handler(string name, EventArgs args = null) =>
+            Ui(() => typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Form, new object[] { null, args ?? EventArgs.Empty }));
+
+        public void Click(string button) => Ui(() => Get<Button>(button).PerformClick());
+
+        public string Text(string control) => Ui(() => Get<Control>(control).Text);
+
+        public void SetText(string control, string text) => Ui(() => Get<Control>(control).Text = text);
+
+        public void Check(string control, bool value = true) => Ui(() =>
+        {
+            if (Get<Control>(control) is RadioButton radio) radio.Checked = value;
+            else Get<CheckBox>(control).Checked = value;
+        });
+
+        public string Log => Ui(() => Get<Control>("log").Controls[0].Text);
+
+        /// <summary>Picks a protocol and fills its address boxes, then clicks connect.</summary>
+        public void Connect(int mode, string ip, string port)
+        {
+            Ui(() => Get<ComboBox>("cbx_agreement_mode").SelectedIndex = mode);
+            SetText("cbx_ip", ip);
+            SetText("txt_port", port);
+            Click("btn_connect");
+            Assert.Contains(Text("btn_connect"), new[] { "disconnect", "断开连接" });
+        }
+
+        public void Send(string text)
+        {
+            SetText("txt_send", text);
+            Click("btn_send");
+        }
+
+        public static bool WaitFor(Func<bool> condition, int ms = Timeout)
+        {
+            var until = DateTime.Now.AddMilliseconds(ms);
+            while (!condition())
+            {
+                if (DateTime.Now > until) return false;
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        public static int FreePort(SocketType type = SocketType.Stream)
+        {
+            using (var s = new Socket(AddressFamily.InterNetwork, type, type == SocketType.Stream ? ProtocolType.Tcp : ProtocolType.Udp))
+            {
+                s.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                return ((IPEndPoint)s.LocalEndPoint).Port;
+            }
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            T found = null;
+            Assert.True(WaitFor(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault()) != null), typeof(T).Name + " did not open");
+            return found;
+        }
+
+        /// <summary>Closes the form without its confirmation prompt, which would wait for a click.</summary>
+        public void Dispose()
+        {
+            Ui(() =>
+            {
+                Form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), Form, "MainForm_FormClosing");
+                Form.Close();
+            });
+            thread.Join(Timeout);
+        }
+    }
+}
