@@ -58,6 +58,32 @@ namespace X_SerialPort_NET.Tests
         }
 
         [Fact]
+        public void SerialPort_ListsOpensSendsAndCloses()
+        {
+            string port = Environment.GetEnvironmentVariable("SERIAL_PORT");
+            Assert.False(string.IsNullOrEmpty(port), "run the tests under stubs/serial-device.sh");
+            using (var host = new FormHost("English"))
+            using (var device = new FileStream(Environment.GetEnvironmentVariable("SERIAL_DEVICE"), FileMode.Open, FileAccess.ReadWrite))
+            {
+                Assert.Contains(port, host.Ui(() => host.Get<ComboBox>("cbx_COM").Items.Cast<string>()));
+                Assert.Equal("9600", host.Text("cbx_baud"));
+                Assert.Equal("None", host.Text("cbx_parity"));
+                host.SetText("cbx_COM", port);
+                host.Click("btn_connect");
+                Assert.Contains(host.Text("btn_connect"), new[] { "disconnect", "断开连接" });
+                Assert.True(host.Ui(() => host.Get<Control>("gb_send_content").Enabled));
+
+                host.Check("cb_seng_lineFeed");
+                host.Send("hello");
+                Assert.Equal("hello\r\n", ReadText(device, 7));
+
+                host.Click("btn_connect");
+                Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
+                Assert.Null(host.Get<object>("serialPort"));
+            }
+        }
+
+        [Fact]
         public void TcpServer_ReceivesAndSendsUntilDisconnected()
         {
             using (var host = new FormHost("English"))
