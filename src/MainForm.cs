@@ -745,6 +745,11 @@ this.KeyPreview = true;
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // 与关闭按钮相同：先取消本次关闭，再由 btn_Close_Click 询问，选"是"则关闭通信并关闭窗体
+            // Same as the close button: this close is cancelled and btn_Close_Click asks; "Yes"
+            // closes the link and then the form, "No" keeps both.
+            e.Cancel = true;
+            this.BeginInvoke(new Action(() => btn_Close_Click(sender, e)));
         }
 
         /// <summary>
