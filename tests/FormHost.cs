@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -98,6 +101,19 @@ namespace X_SerialPort_NET.Tests
             }
             return true;
         }
+
+        /// <summary>Reads exactly count bytes from a socket or the serial device side, or fails in time.</summary>
+        public static byte[] Read(Stream stream, int count)
+        {
+            var buf = new byte[count];
+            int got = 0;
+            var reading = Task.Run(() => { while (got < count) { int n = stream.Read(buf, got, count - got); if (n == 0) break; got += n; } });
+            Assert.True(reading.Wait(Timeout), "nothing came in time");
+            Assert.Equal(count, got);
+            return buf;
+        }
+
+        public static string ReadText(Stream stream, int count) => Encoding.UTF8.GetString(Read(stream, count));
 
         public static int FreePort(SocketType type = SocketType.Stream)
         {

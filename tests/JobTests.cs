@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using X_SerialPort_NET.UI;
 using Xunit;
@@ -17,18 +16,6 @@ namespace X_SerialPort_NET.Tests
     /// <summary>One test for each job in shared/JOBS.md, through MainForm as the program runs it.</summary>
     public class JobTests
     {
-        static byte[] Read(Stream stream, int count)
-        {
-            var buf = new byte[count];
-            int got = 0;
-            var reading = Task.Run(() => { while (got < count) { int n = stream.Read(buf, got, count - got); if (n == 0) break; got += n; } });
-            Assert.True(reading.Wait(FormHost.Timeout), "nothing came in time");
-            Assert.Equal(count, got);
-            return buf;
-        }
-
-        static string ReadText(Stream stream, int count) => Encoding.UTF8.GetString(Read(stream, count));
-
         /// <summary>Listens as TCP Server on 127.0.0.1 and returns a client connected to it.</summary>
         static TcpClient ServeOne(FormHost host)
         {
@@ -75,7 +62,7 @@ namespace X_SerialPort_NET.Tests
 
                 host.Check("cb_seng_lineFeed");
                 host.Send("hello");
-                Assert.Equal("hello\r\n", ReadText(device, 7));
+                Assert.Equal("hello\r\n", FormHost.ReadText(device, 7));
 
                 host.Click("btn_connect");
                 Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
@@ -96,12 +83,211 @@ namespace X_SerialPort_NET.Tests
                     client.GetStream().Write(Encoding.UTF8.GetBytes("ping"), 0, 4);
                     Assert.True(FormHost.WaitFor(() => host.Log.Contains("ping")));
                     host.Send("pong");
-                    Assert.Equal("pong", ReadText(client.GetStream(), 4));
+                    Assert.Equal("pong", FormHost.ReadText(client.GetStream(), 4));
 
                     host.Click("btn_connect");
                     Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
                     Assert.Equal(0, client.GetStream().Read(new byte[1], 0, 1));
                 }
+            }
+        }
+
+        [Fact]
+        public void TcpClient_ConnectsReceivesAndSends()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            try
+            {
+                using (var host = new FormHost("English"))
+                {
+                    host.Connect(2, "127.0.0.1", port.ToString());
+                    using (var peer = server.AcceptTcpClient())
+                    {
+                        var stream = peer.GetStream();
+                        stream.ReadTimeout = FormHost.Timeout;
+                        stream.Write(Encoding.UTF8.GetBytes("abc"), 0, 3);
+                        Assert.True(FormHost.WaitFor(() => host.Log.Contains("abc")));
+                        host.Send("xyz");
+                        Assert.Equal("xyz", FormHost.ReadText(stream, 3));
+
+                        host.Click("btn_connect");
+                        Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
+                        Assert.Equal(0, stream.Read(new byte[1], 0, 1));
+                    }
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void Udp_SendsToRemoteAndShowsDatagrams()
+        {
+            int local = FormHost.FreePort(SocketType.Dgram);
+            using (var peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            using (var host = new FormHost("English"))
+            {
+                int remote = ((IPEndPoint)peer.Client.LocalEndPoint).Port;
+                host.Connect(3, "127.0.0.1:" + local, "127.0.0.1:" + remote);
+                peer.Client.ReceiveTimeout = FormHost.Timeout;
+
+                host.Send("u1");
+                IPEndPoint from = null;
+                Assert.Equal("u1", Encoding.UTF8.GetString(peer.Receive(ref from)));
+                peer.Send(Encoding.UTF8.GetBytes("u2"), 2, new IPEndPoint(IPAddress.Loopback, local));
+                Assert.True(FormHost.WaitFor(() => host.Log.Contains("u2")));
+
+                host.Click("btn_connect");
+                Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
+            }
+        }
+
+        [Fact]
+        public void ReceiveSettings_HexNoDisplayWrapAndSave()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            using (var host = new FormHost("English"))
+            {
+                host.Check("rb_recv_hexShow");
+                host.Check("cb_recv_lineFeed");
+                host.Check("cb_recv_saveLog");
+                host.SetText("txt_recv_path", dir);
+                host.Form.ReceiveDataCallback(new byte[] { 0x41, 0x0A, 0xFF });
+                Assert.True(FormHost.WaitFor(() => host.Log.Contains("41 0A FF")));
+
+                host.Check("rb_recv_charShow");
+                host.Check("cb_recv_noshow");
+                host.Form.ReceiveDataCallback(Encoding.UTF8.GetBytes("hidden"));
+                Assert.True(FormHost.WaitFor(() => host.Text("label_number") == "2/0"));
+                Assert.DoesNotContain("hidden", host.Log);
+
+                string log = File.ReadAllText(Path.Combine(dir, DateTime.Now.ToString("yyyyMMdd"), "log.txt"));
+                Assert.Contains("41 0A FF\r\n", log);
+                Assert.Contains("hidden\r\n", log);
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void SendSettings_ConvertWrapLoopAndEnter()
+        {
+            using (var host = new FormHost("English"))
+            using (var client = ServeOne(host))
+            {
+                var stream = client.GetStream();
+                host.SetText("txt_send", "AB");
+                host.Check("rb_send_hexShow");
+                Assert.Equal("41 42", host.Text("txt_send"));
+                host.Check("cb_seng_lineFeed");
+                host.Click("btn_send");
+                Assert.Equal(new byte[] { 0x41, 0x42, 0x0D, 0x0A }, FormHost.Read(stream, 4));
+                Assert.True(FormHost.WaitFor(() => host.Log.Contains("41 42 0D 0A")));
+
+                host.Check("rb_send_charShow");
+                Assert.Equal("AB", host.Text("txt_send"));
+                host.Check("cb_seng_lineFeed", false);
+                host.Check("cb_send_noshow");
+                host.Ui(() => host.Get<Control>("txt_send").Focus());
+                host.Handler("MainForm_KeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Equal("AB", FormHost.ReadText(stream, 2));
+
+                host.Check("cbx_send_loop");
+                host.SetText("txt_send_time", "50");
+                host.Click("btn_send");
+                Assert.Contains(host.Text("btn_send"), new[] { "Stop sending", "停止发送" });
+                Assert.Equal("ABABAB", FormHost.ReadText(stream, 6));
+                host.Click("btn_send");
+                Assert.Contains(host.Text("btn_send"), new[] { "send", "发送" });
+                Assert.DoesNotContain("AB", host.Log.Replace("41 42", ""));
+                host.Click("btn_connect");
+            }
+        }
+
+        [Fact]
+        public void Counters_CountMessagesAndBytesAndReset()
+        {
+            using (var host = new FormHost("English"))
+            using (var client = ServeOne(host))
+            {
+                client.GetStream().Write(Encoding.UTF8.GetBytes("12345"), 0, 5);
+                host.Send("abc");
+                Assert.True(FormHost.WaitFor(() => host.Text("label_number") == "1/1"));
+                Assert.Equal("RX:5", host.Text("label_receive"));
+                Assert.Equal("TX:3", host.Text("label_send"));
+
+                host.Click("btn_restoration");
+                Assert.Equal("0/0", host.Text("label_number"));
+                Assert.Equal("RX:0", host.Text("label_receive"));
+                Assert.Equal("TX:0", host.Text("label_send"));
+                host.Click("btn_connect");
+            }
+        }
+
+        [Fact]
+        public void Clear_EmptiesTheLogAndTheSendBox()
+        {
+            using (var host = new FormHost("English"))
+            {
+                host.Form.ReceiveDataCallback(Encoding.UTF8.GetBytes("data"));
+                Assert.True(FormHost.WaitFor(() => host.Log.Contains("data")));
+                host.Click("btn_clear_log");
+                Assert.Equal("", host.Log);
+
+                host.SetText("txt_send", "typed");
+                host.Click("btn_clear_send");
+                Assert.Equal("", host.Text("txt_send"));
+            }
+        }
+
+        [Fact]
+        public void Language_SwitchesTheWholeFormAndBack()
+        {
+            using (var host = new FormHost("English"))
+            {
+                Assert.Equal("NetworkDebuggingAssistant", host.Text("label4"));
+                Assert.Equal("connect", host.Text("btn_connect"));
+                Assert.Equal("baud", host.Text("label8"));
+
+                host.Handler("lab_language_change_Click");
+                Assert.Equal("网络调试助手", host.Text("label4"));
+                Assert.Equal("连接", host.Text("btn_connect"));
+                Assert.Equal("波特率", host.Text("label8"));
+                Assert.Equal("English", host.Text("lab_language_change"));
+
+                host.Handler("lab_language_change_Click");
+                Assert.Equal("connect", host.Text("btn_connect"));
+                Assert.Equal("Chinese", host.Text("lab_language_change"));
+            }
+        }
+
+        [Fact]
+        public void About_ShowsNameVersionAndChangeRecord()
+        {
+            using (var host = new FormHost("English"))
+            {
+                host.Form.BeginInvoke(new Action(() => host.Get<Button>("btn_version").PerformClick()));
+                VersionForm dialog = FormHost.OpenForm<VersionForm>();
+                string texts = host.Ui(() => string.Join("|", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                Assert.Contains("NetworkDebuggingAssistant", texts);
+                Assert.Contains("V2.0.0", texts);
+                Assert.Contains("0002.Limit the number of programs open", texts);
+                host.Ui(() => dialog.Close());
+            }
+        }
+
+        [Fact]
+        public void Window_MaximizesAndRestores()
+        {
+            using (var host = new FormHost("English"))
+            {
+                host.Click("btn_Max");
+                Assert.Equal(host.Ui(() => Screen.PrimaryScreen.WorkingArea), host.Ui(() => host.Form.Bounds));
+                host.Handler("MainForm_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0));
+                Assert.Equal(host.Get<Rectangle>("originalBounds").Size, host.Ui(() => host.Form.Bounds.Size));
             }
         }
     }
