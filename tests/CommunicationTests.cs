@@ -28,23 +28,22 @@ namespace X_SerialPort_NET.Tests
             var server = new TCPServerClass { IP = "127.0.0.1", Port = FormHost.FreePort() };
             var texts = Listen(h => server.ReceiveMsgChanged += h);
             Assert.True(server.Connect());
+            using (TcpClient one = new TcpClient("127.0.0.1", server.Port), two = new TcpClient("127.0.0.1", server.Port))
             try
             {
-                using (TcpClient one = new TcpClient("127.0.0.1", server.Port), two = new TcpClient("127.0.0.1", server.Port))
-                {
-                    one.GetStream().Write(Encoding.UTF8.GetBytes("one"), 0, 3);
-                    two.GetStream().Write(Encoding.UTF8.GetBytes("two"), 0, 3);
-                    Assert.True(Has(texts, "one") && Has(texts, "two"));
-                    Assert.True(FormHost.WaitFor(() => server.clientSockets.Count == 2));
-                    Assert.True(server.sendMsg(Encoding.UTF8.GetBytes("all")));
-                    Assert.Equal("all", FormHost.ReadText(one.GetStream(), 3));
-                    Assert.Equal("all", FormHost.ReadText(two.GetStream(), 3));
+                one.GetStream().Write(Encoding.UTF8.GetBytes("one"), 0, 3);
+                Assert.True(Has(texts, "one"));
+                two.GetStream().Write(Encoding.UTF8.GetBytes("two"), 0, 3);
+                Assert.True(Has(texts, "two"));
+                Assert.True(FormHost.WaitFor(() => server.clientSockets.Count == 2));
+                Assert.True(server.sendMsg(Encoding.UTF8.GetBytes("all")));
+                Assert.Equal("all", FormHost.ReadText(one.GetStream(), 3));
+                Assert.Equal("all", FormHost.ReadText(two.GetStream(), 3));
 
-                    var second = new TCPServerClass { IP = "127.0.0.1", Port = server.Port };
-                    var errors = Listen(h => second.ReceiveMsgChanged += h);
-                    Assert.False(second.Connect());
-                    Assert.Contains(errors, t => t.StartsWith("Connection failure,cause："));
-                }
+                var second = new TCPServerClass { IP = "127.0.0.1", Port = server.Port };
+                var errors = Listen(h => second.ReceiveMsgChanged += h);
+                Assert.False(second.Connect());
+                Assert.Contains(errors, t => t.StartsWith("Connection failure,cause："));
             }
             finally
             {

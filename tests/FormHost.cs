@@ -131,11 +131,13 @@ namespace X_SerialPort_NET.Tests
             return found;
         }
 
-        /// <summary>Closes the form without its confirmation prompt, which would wait for a click.</summary>
+        /// <summary>Disconnects an open link, then closes the form without its confirmation prompt, which would wait for a click.</summary>
         public void Dispose()
         {
             Ui(() =>
             {
+                if (Get<Control>("btn_connect").Text == "disconnect" || Get<Control>("btn_connect").Text == "断开连接")
+                    Get<Button>("btn_connect").PerformClick();
                 Form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), Form, "MainForm_FormClosing");
                 Form.Close();
             });

@@ -203,7 +203,6 @@ namespace X_SerialPort_NET.Tests
                 host.Click("btn_send");
                 Assert.Contains(host.Text("btn_send"), new[] { "send", "发送" });
                 Assert.DoesNotContain("AB", host.Log.Replace("41 42", ""));
-                host.Click("btn_connect");
             }
         }
 
@@ -223,7 +222,6 @@ namespace X_SerialPort_NET.Tests
                 Assert.Equal("0/0", host.Text("label_number"));
                 Assert.Equal("RX:0", host.Text("label_receive"));
                 Assert.Equal("TX:0", host.Text("label_send"));
-                host.Click("btn_connect");
             }
         }
 
