@@ -21,6 +21,8 @@ namespace X_SerialPort_NET.Tests
     sealed class FormHost : IDisposable
     {
         public const int Timeout = 15000;
+        // The first window of a run may wait for Mono to load its fonts.
+        const int FirstShow = 120000;
         public readonly MainForm Form;
         readonly Thread thread;
 
@@ -37,7 +39,7 @@ namespace X_SerialPort_NET.Tests
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(shown.Wait(60000), "the main form did not show");
+            Assert.True(shown.Wait(FirstShow), "the main form did not show");
             Form = form;
         }
 
@@ -127,7 +129,7 @@ namespace X_SerialPort_NET.Tests
         public static T OpenForm<T>() where T : Form
         {
             T found = null;
-            Assert.True(WaitFor(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault()) != null), typeof(T).Name + " did not open");
+            Assert.True(WaitFor(() => (found = Application.OpenForms.OfType<T>().FirstOrDefault()) != null, FirstShow), typeof(T).Name + " did not open");
             return found;
         }
 

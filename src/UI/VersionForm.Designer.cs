@@ -59,6 +59,7 @@ namespace X_SerialPort_NET.UI
             this.txt_message.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txt_message.Size = new System.Drawing.Size(600, 240);
             this.txt_message.TabIndex = 2;
+            this.txt_message.TabStop = false;
             // 
             // btn_ok
             // 
