@@ -110,7 +110,7 @@ namespace X_SerialPort_NET.Tests
                 try
                 {
                     other.Send(Encoding.UTF8.GetBytes("hi"), 2, new IPEndPoint(IPAddress.Loopback, local));
-                    Assert.True(Has(texts, "hi"));
+                    Assert.True(Has(texts, "hi") && FormHost.WaitFor(() => udp.list_remoteEndPoint.Count == 2));
                     Assert.Equal("127.0.0.1:" + remote, udp.list_remoteEndPoint[0].ToString());
                     Assert.Equal(other.Client.LocalEndPoint.ToString(), udp.list_remoteEndPoint[1].ToString());
                     Assert.True(udp.sendMsg(new byte[] { 1 }, out string sentTo));

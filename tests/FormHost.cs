@@ -26,21 +26,16 @@ namespace X_SerialPort_NET.Tests
         public readonly MainForm Form;
         readonly Thread thread;
 
-        public FormHost(string language)
+        public FormHost(string language) : this(() => Application.Run(new MainForm(language))) { }
+
+        /// <summary>Runs start, which opens a MainForm and its message loop, on a UI thread and waits for the form.</summary>
+        public FormHost(ThreadStart start)
         {
-            var shown = new ManualResetEventSlim();
-            MainForm form = null;
-            thread = new Thread(() =>
-            {
-                form = new MainForm(language);
-                form.Shown += (s, e) => shown.Set();
-                Application.Run(form);
-            });
-            thread.IsBackground = true;
+            thread = new Thread(start) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(shown.Wait(FirstShow), "the main form did not show");
-            Form = form;
+            Form = OpenForm<MainForm>();
+            Assert.True(WaitFor(() => Form.IsHandleCreated && Ui(() => Form.Visible), FirstShow), "the main form did not show");
         }
 
         public T Get<T>(string field) => (T)Field(Form, field);
@@ -143,7 +138,7 @@ namespace X_SerialPort_NET.Tests
                 Form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), Form, "MainForm_FormClosing");
                 Form.Close();
             });
-            thread.Join(Timeout);
+            Assert.True(thread.Join(Timeout), "the message loop did not end with the form");
         }
     }
 }

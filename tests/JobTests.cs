@@ -30,18 +30,11 @@ namespace X_SerialPort_NET.Tests
         public void Start_OpensTheChineseMainFormByDefault()
         {
             var main = typeof(MainForm).Assembly.GetType("X_SerialPort_NET.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-            var thread = new Thread(() => main.Invoke(null, new object[] { new string[0] })) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            MainForm form = FormHost.OpenForm<MainForm>();
-            Assert.True(FormHost.WaitFor(() => (string)form.Invoke(new Func<string>(() => ((Control)FormHost.Field(form, "btn_connect")).Text)) == "连接"));
-            Assert.Equal("网络调试助手", form.Invoke(new Func<string>(() => ((Control)FormHost.Field(form, "label4")).Text)));
-            form.Invoke(new Action(() =>
+            using (var host = new FormHost(() => main.Invoke(null, new object[] { new string[0] })))
             {
-                form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, "MainForm_FormClosing");
-                form.Close();
-            }));
-            Assert.True(thread.Join(FormHost.Timeout), "Main did not return after the form closed");
+                Assert.Equal("连接", host.Text("btn_connect"));
+                Assert.Equal("网络调试助手", host.Text("label4"));
+            }
         }
 
         [Fact]
@@ -52,7 +45,7 @@ namespace X_SerialPort_NET.Tests
             using (var host = new FormHost("English"))
             using (var device = new FileStream(Environment.GetEnvironmentVariable("SERIAL_DEVICE"), FileMode.Open, FileAccess.ReadWrite))
             {
-                Assert.Contains(port, host.Ui(() => host.Get<ComboBox>("cbx_COM").Items.Cast<string>()));
+                Assert.Contains(port, host.Ui(() => host.Get<ComboBox>("cbx_COM").Items.Cast<string>().ToList()));
                 Assert.Equal("9600", host.Text("cbx_baud"));
                 Assert.Equal("None", host.Text("cbx_parity"));
                 host.SetText("cbx_COM", port);
@@ -75,8 +68,8 @@ namespace X_SerialPort_NET.Tests
         {
             using (var host = new FormHost("English"))
             {
-                Assert.Contains("127.0.0.1", host.Ui(() => host.Get<ComboBox>("cbx_agreement_mode").SelectedIndex = 1) == 1
-                    ? host.Ui(() => host.Get<ComboBox>("cbx_ip").Items.Cast<string>()) : null);
+                host.Ui(() => host.Get<ComboBox>("cbx_agreement_mode").SelectedIndex = 1);
+                Assert.Contains("127.0.0.1", host.Ui(() => host.Get<ComboBox>("cbx_ip").Items.Cast<string>().ToList()));
                 Assert.Equal("15000", host.Text("txt_port"));
                 using (var client = ServeOne(host))
                 {
@@ -267,13 +260,16 @@ namespace X_SerialPort_NET.Tests
         {
             using (var host = new FormHost("English"))
             {
-                host.Form.BeginInvoke(new Action(() => host.Get<Button>("btn_version").PerformClick()));
+                var returned = new ManualResetEventSlim();
+                host.Form.BeginInvoke(new Action(() => { host.Get<Button>("btn_version").PerformClick(); returned.Set(); }));
                 VersionForm dialog = FormHost.OpenForm<VersionForm>();
+                Assert.True(FormHost.WaitFor(() => host.Ui(() => dialog.Visible)));
                 string texts = host.Ui(() => string.Join("|", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                 Assert.Contains("NetworkDebuggingAssistant", texts);
                 Assert.Contains("V2.0.0", texts);
                 Assert.Contains("0002.Limit the number of programs open", texts);
                 host.Ui(() => dialog.Close());
+                Assert.True(returned.Wait(FormHost.Timeout), "the version dialog did not close");
             }
         }
 
