@@ -38,10 +38,8 @@ namespace X_SerialPort_NET.Tests
             Assert.True(WaitFor(() => Form.IsHandleCreated && Ui(() => Form.Visible), FirstShow), "the main form did not show");
         }
 
-        public T Get<T>(string field) => (T)Field(Form, field);
-
-        public static object Field(object target, string name) =>
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        public T Get<T>(string field) =>
+            (T)typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
 
         /// <summary>Runs code on the UI thread, failing instead of hanging when it does not return.</summary>
         public T Ui<T>(Func<T> func)
