@@ -252,6 +252,9 @@ namespace X_SerialPort_NET.Tests
                 host.Handler("lab_language_change_Click");
                 Assert.Equal("connect", host.Text("btn_connect"));
                 Assert.Equal("Chinese", host.Text("lab_language_change"));
+
+                host.Handler("lab_language_change_Click");
+                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
             }
         }
 
