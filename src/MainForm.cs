@@ -193,11 +193,11 @@ this.KeyPreview = true;
         public static string Software_name = "NetworkDebuggingAssistant";
 
         /// <summary>
-        /// The language label decides the text, and "Chinese" here produces the English record.
+        /// The language label names the form's language, and "English" here produces the English record.
         /// </summary>
         public void VersionsInformationSetting()
         {
-            if (lab_language_change.Text=="Chinese")
+            if (lab_language_change.Text=="English")
             {
                 HistoricalVersion = "V2.0.0";
                 Software_name = "NetworkDebuggingAssistant";
@@ -694,8 +694,8 @@ this.KeyPreview = true;
         private void btn_Close_Click(object sender, EventArgs e)
         {
             //提示框的显示内容
-            string chinese = lab_language_change.Text == "Chinese" ? "Are you sure you want to close the program ?" : "确定要关闭程序吗";
-            string chinese1 = lab_language_change.Text == "Chinese" ? "Tips" : "提示";
+            string chinese = lab_language_change.Text == "English" ? "Are you sure you want to close the program ?" : "确定要关闭程序吗";
+            string chinese1 = lab_language_change.Text == "English" ? "Tips" : "提示";
             DialogResult result = MessageBox.Show(chinese, chinese1, MessageBoxButtons.YesNo);
             // isRun is cleared so that ThreadReceiveData leaves its loop. The connection is closed
             // only when btn_connect shows the connected text.
@@ -1127,7 +1127,7 @@ this.KeyPreview = true;
 
         private void lab_language_change_Click(object sender, EventArgs e)
         {
-            if(lab_language_change.Text=="Chinese")
+            if(lab_language_change.Text=="English")
             {
                 SetLanguage("zh-CN");
             }

@@ -242,19 +242,25 @@ namespace X_SerialPort_NET.Tests
                 Assert.Equal("NetworkDebuggingAssistant", host.Text("label4"));
                 Assert.Equal("connect", host.Text("btn_connect"));
                 Assert.Equal("baud", host.Text("label8"));
+                Assert.Equal("English", host.Text("lab_language_change"));
+                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
+                Assert.Equal("disconnect", host.Text("btn_connect"));
+                host.Click("btn_connect");
+                Assert.Equal("connect", host.Text("btn_connect"));
 
                 host.Handler("lab_language_change_Click");
                 Assert.Equal("网络调试助手", host.Text("label4"));
                 Assert.Equal("连接", host.Text("btn_connect"));
                 Assert.Equal("波特率", host.Text("label8"));
-                Assert.Equal("English", host.Text("lab_language_change"));
+                Assert.Equal("中文", host.Text("lab_language_change"));
+                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
+                Assert.Equal("断开连接", host.Text("btn_connect"));
+                host.Click("btn_connect");
+                Assert.Equal("连接", host.Text("btn_connect"));
 
                 host.Handler("lab_language_change_Click");
                 Assert.Equal("connect", host.Text("btn_connect"));
-                Assert.Equal("Chinese", host.Text("lab_language_change"));
-
-                host.Handler("lab_language_change_Click");
-                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
+                Assert.Equal("English", host.Text("lab_language_change"));
             }
         }
 
