@@ -1071,9 +1071,8 @@ this.KeyPreview = true;
         {
             send_charShow = rb_send_charShow.Checked;
 
-            if (rb_send_charShow.Checked)
+            if (rb_send_charShow.Checked && ToolClass.judgeHEX(txt_send.Text))
             {
-                ToolClass.judgeHEX(txt_send.Text);
                 txt_send.Text = ToolClass.HEXTransToASCII(txt_send.Text);
             }
 

@@ -200,6 +200,18 @@ namespace X_SerialPort_NET.Tests
         }
 
         [Fact]
+        public void SendSettings_TextThatIsNotHexStaysWhenSwitchedToAscii()
+        {
+            using (var host = new FormHost("English"))
+            {
+                host.Check("rb_send_hexShow");
+                host.SetText("txt_send", "ZZ");
+                host.Check("rb_send_charShow");
+                Assert.Equal("ZZ", host.Text("txt_send"));
+            }
+        }
+
+        [Fact]
         public void Counters_CountMessagesAndBytesAndReset()
         {
             using (var host = new FormHost("English"))
