@@ -251,24 +251,22 @@ namespace X_SerialPort_NET.Tests
         {
             using (var host = new FormHost("English"))
             {
-                Assert.Equal("NetworkDebuggingAssistant", host.Text("label4"));
-                Assert.Equal("connect", host.Text("btn_connect"));
-                Assert.Equal("baud", host.Text("label8"));
-                Assert.Equal("English", host.Text("lab_language_change"));
-                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
-                Assert.Equal("disconnect", host.Text("btn_connect"));
-                host.Click("btn_connect");
-                Assert.Equal("connect", host.Text("btn_connect"));
+                // The form's texts in one language, and the texts the code sets on connect and disconnect.
+                void Shows(string name, string connect, string baud, string label, string disconnect)
+                {
+                    Assert.Equal(name, host.Text("label4"));
+                    Assert.Equal(connect, host.Text("btn_connect"));
+                    Assert.Equal(baud, host.Text("label8"));
+                    Assert.Equal(label, host.Text("lab_language_change"));
+                    host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
+                    Assert.Equal(disconnect, host.Text("btn_connect"));
+                    host.Click("btn_connect");
+                    Assert.Equal(connect, host.Text("btn_connect"));
+                }
 
+                Shows("NetworkDebuggingAssistant", "connect", "baud", "English", "disconnect");
                 host.Handler("lab_language_change_Click");
-                Assert.Equal("网络调试助手", host.Text("label4"));
-                Assert.Equal("连接", host.Text("btn_connect"));
-                Assert.Equal("波特率", host.Text("label8"));
-                Assert.Equal("中文", host.Text("lab_language_change"));
-                host.Connect(1, "127.0.0.1", FormHost.FreePort().ToString());
-                Assert.Equal("断开连接", host.Text("btn_connect"));
-                host.Click("btn_connect");
-                Assert.Equal("连接", host.Text("btn_connect"));
+                Shows("网络调试助手", "连接", "波特率", "中文", "断开连接");
 
                 host.Handler("lab_language_change_Click");
                 Assert.Equal("connect", host.Text("btn_connect"));
