@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using X_SerialPort_NET.Communication;
 using Xunit;
 
@@ -21,6 +23,10 @@ namespace X_SerialPort_NET.Tests
         }
 
         static bool Has(ConcurrentQueue<string> texts, string part) => FormHost.WaitFor(() => texts.Any(t => t.Contains(part)));
+
+        /// <summary>The threads that a link object holds in these fields.</summary>
+        static Thread[] Threads(object link, params string[] fields) => fields
+            .Select(f => (Thread)link.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link)).ToArray();
 
         [Fact]
         public void TcpServer_ServesEveryClientAndReportsAPortInUse()
@@ -52,19 +58,66 @@ namespace X_SerialPort_NET.Tests
         }
 
         [Fact]
+        public void TcpServer_KeepsAcceptingAndTellsWhichClientLeft()
+        {
+            var server = new TCPServerClass { IP = "127.0.0.1", Port = FormHost.FreePort() };
+            var texts = Listen(h => server.ReceiveMsgChanged += h);
+            var gone = new ConcurrentQueue<string>();
+            server.ClientDisConnected += gone.Enqueue;
+            Assert.True(server.Connect());
+            try
+            {
+                // Clients that reset as soon as they connect do not stop the server accepting.
+                for (int i = 0; i < 10; i++)
+                {
+                    var reset = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { LingerState = new LingerOption(true, 0) };
+                    reset.Connect("127.0.0.1", server.Port);
+                    reset.Close();
+                }
+                using (var leaves = new TcpClient("127.0.0.1", server.Port))
+                {
+                    string address = leaves.Client.LocalEndPoint.ToString();
+                    leaves.GetStream().Write(Encoding.UTF8.GetBytes("in"), 0, 2);
+                    Assert.True(Has(texts, "in"));
+                    Assert.Contains(TCPServerClass.listClientDatas.ToList(), c => c.ip + ":" + c.port == address);
+                    leaves.Close();
+                    Assert.True(FormHost.WaitFor(() => gone.Contains(address)));
+                    Assert.DoesNotContain(TCPServerClass.listClientDatas.ToList(), c => c.ip + ":" + c.port == address);
+                }
+
+                // Listening again drops the clients, and each one that left is still named.
+                using (var stays = new TcpClient("127.0.0.1", server.Port))
+                {
+                    string address = stays.Client.LocalEndPoint.ToString();
+                    Assert.True(FormHost.WaitFor(() => TCPServerClass.listClientDatas.ToList().Any(c => c.ip + ":" + c.port == address)));
+                    server.Port = FormHost.FreePort();
+                    Assert.True(server.Connect());
+                    Assert.True(FormHost.WaitFor(() => gone.Contains(address)));
+                }
+            }
+            finally
+            {
+                Assert.True(server.Close());
+            }
+        }
+
+        [Fact]
         public void TcpClient_ReportsARefusalAndReconnectsWhenTheServerIsBack()
         {
             int port = FormHost.FreePort();
             var client = new TCPClientClass { IP = "127.0.0.1", Port = port };
             var texts = Listen(h => client.ReceiveMsgChanged += h);
+            Assert.False(client.sendMsg(new byte[] { 1 }));
             Assert.False(client.Connect());
             Assert.Contains(texts, t => t.StartsWith("Connection failure,cause："));
 
             var server = new TcpListener(IPAddress.Loopback, port);
             server.Start();
             Assert.True(client.Connect());
-            server.AcceptTcpClient().Close();
+            // The listener stops before the link drops, so the reconnect below reaches the new one.
+            var first = server.AcceptTcpClient();
             server.Stop();
+            first.Close();
             Assert.True(Has(texts, "disconnect,start reconnecting"));
 
             server = new TcpListener(IPAddress.Loopback, port);
@@ -77,6 +130,10 @@ namespace X_SerialPort_NET.Tests
                     peer.GetStream().Write(Encoding.UTF8.GetBytes("back"), 0, 4);
                     Assert.True(Has(texts, "back"));
                 }
+                // Connecting again hands over to new threads; the old ones end.
+                Thread[] old = Threads(client, "thread_showMsg", "DroppedLineDetectionThread");
+                Assert.True(client.Connect());
+                Assert.All(old, t => Assert.True(t.Join(FormHost.Timeout)));
             }
             finally
             {
@@ -94,6 +151,10 @@ namespace X_SerialPort_NET.Tests
             Assert.False(udp.judgeIPAdressPort("127.0.0.1", out _, out _));
             Assert.False(udp.judgeIPAdressPort("127.0.0:15000", out _, out _));
             Assert.False(udp.judgeIPAdressPort("localhost:15000", out _, out _));
+            Assert.False(udp.judgeIPAdressPort("127.0.0.1:123456", out _, out _));
+            Assert.False(udp.judgeIPAdressPort("127.0.0.1:80x", out _, out _));
+            Assert.True(udp.judgeIPAdressPort("127.0.0.1:61600", out _, out port));
+            Assert.Equal(61600, port);
 
             var noPort = new UDPClass { IP_Host = "127.0.0.1", IP_Remote = "127.0.0.1:1" };
             var errors = Listen(h => noPort.UDPRcvMsgChanged += h);
@@ -121,6 +182,12 @@ namespace X_SerialPort_NET.Tests
                     Assert.True(udp.Close());
                 }
             }
+
+            // Disposing a connected link ends its threads too.
+            Assert.True(udp.Connect());
+            Thread[] threads = Threads(udp, "receiveThread", "thread_showMsg");
+            udp.Dispose();
+            Assert.All(threads, t => Assert.True(t.Join(FormHost.Timeout)));
         }
 
         [Fact]

@@ -170,6 +170,7 @@ namespace X_SerialPort_NET.Communication
             {
                 if (serialPort.IsOpen)
                 {
+                    serialPort.DataReceived -= serialPort1_DataReceived;
                     serialPort.Close();
                     serialPort.Dispose();
                     isRun = false;
@@ -204,7 +205,7 @@ namespace X_SerialPort_NET.Communication
                 //读取接收缓冲区中的数据
                 serialPort.Read(readBuffer, 0, readCount);
                 //将数据存入队列中
-                listDataRecv.Enqueue(readBuffer);
+                lock (listDataRecv) listDataRecv.Enqueue(readBuffer);
             }
             catch (Exception)
             {
@@ -322,9 +323,12 @@ namespace X_SerialPort_NET.Communication
                 Thread.Sleep(10);
                 try
                 {
-                    if (listDataRecv.Count > 0)
+                    lock (listDataRecv)
                     {
-                        ReceiveMsgChanged?.Invoke(listDataRecv.Dequeue());
+                        if (listDataRecv.Count > 0)
+                        {
+                            ReceiveMsgChanged?.Invoke(listDataRecv.Dequeue());
+                        }
                     }
                 }
                 catch (Exception)

@@ -71,7 +71,8 @@ namespace X_SerialPort_NET.Communication
         /// <summary> 断开连接检测方法 </summary>
         private void DataTCPClientProc()
         {
-            while (TCPClientIsOpen)
+            // A newer detection thread, started by Connect, takes over from this one.
+            while (TCPClientIsOpen && DroppedLineDetectionThread == Thread.CurrentThread)
             {
                 try
                 {
@@ -89,8 +90,8 @@ namespace X_SerialPort_NET.Communication
                         ReceiveMsgChanged?.Invoke(Encoding.UTF8.GetBytes(msg1));  //定义数值接收托管函数
 
                         // Connect() runs on this detection thread and, on success, starts a new
-                        // receive loop, a new display thread and a new detection thread, while
-                        // this loop keeps running as long as TCPClientIsOpen stays true.
+                        // receive loop, a new display thread and a new detection thread, which
+                        // take over; this loop and the old display thread end at their next check.
                         if (Connect())
                         {
                             Disconnect = 0;
@@ -162,6 +163,7 @@ namespace X_SerialPort_NET.Communication
                 // or general catch and is reported as a text message. A host that blocks ICMP
                 // fails here even if the TCP port is open.
                 rep = p.Send(IP);//发送目标主机的IP地址
+                p.Dispose();
                 if (rep.Status != IPStatus.Success)//如果状态不是成功
                 {
                     string sock = "Connection failure,cause：" + "IP unreachable";
@@ -266,6 +268,11 @@ namespace X_SerialPort_NET.Communication
         {
             try
             {
+                // These flags only end the loops; each thread finishes its current sleep (up to 20
+                // ms or 3000 ms) before it sees them. They are cleared before the socket closes, so
+                // the detection thread does not take the closed socket for a dropped link.
+                isRun = false;                               //停止接收数据线程
+                TCPClientIsOpen = false;                    //关闭端口检测线程标记
                 if (client != null && client.Connected)
                 {
                     client.Shutdown(SocketShutdown.Both);          // 禁用某Socket 上的发送和接收功能
@@ -273,13 +280,14 @@ namespace X_SerialPort_NET.Communication
                     client.Close();                          // 依次调用Dispose 方法
                     client.Dispose(); //释放资源
                 }
-                // Clearing the queue without taking mutx can race with the display thread or the
-                // receive callback, which touch it under the lock.
-                listDataRecv.Clear();                        //清空消息队列
-                // These flags only end the loops; each thread finishes its current sleep (up to 20
-                // ms or 3000 ms) before it sees them.
-                isRun = false;                               //停止接收数据线程
-                TCPClientIsOpen = false;                    //关闭端口检测线程标记
+                else
+                {
+                    client?.Close();                         // 链路已断开或连接失败时也释放Socket
+                }
+                lock (mutx)
+                {
+                    listDataRecv.Clear();                    //清空消息队列
+                }
                 return true;
             }
             catch (Exception ex)
@@ -362,7 +370,8 @@ namespace X_SerialPort_NET.Communication
         /// <summary> 循环获取信息队列里的信息并判断 </summary>
         private void Fun_showMsg()
         {
-            while (isRun)
+            // A newer display thread, started by Connect, takes over from this one.
+            while (isRun && thread_showMsg == Thread.CurrentThread)
             {
                 try
                 {
@@ -403,10 +412,10 @@ namespace X_SerialPort_NET.Communication
                 if (client != null && client.Connected)
                 {
                     client.Send(Msg);
+                    return true;
                 }
-                // Returns true even when nothing was sent because the client was null or not
-                // connected; false only comes from an exception.
-                return true;
+                // Nothing was sent because the client was null or not connected.
+                return false;
             }
             catch (SocketException exso)
             {

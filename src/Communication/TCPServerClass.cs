@@ -22,6 +22,7 @@ namespace X_SerialPort_NET.Communication
         /// </summary>
         private Queue<classData> listDataRecv = new Queue<classData>();
         public List<ClientState> clientSockets = new List<ClientState>();
+        private object mutx = new object();      //定义锁，保护接收队列和客户端列表
 
         public List<string> ClientIpEndPoint = new List<string>();
 
@@ -99,15 +100,18 @@ namespace X_SerialPort_NET.Communication
                 cancellationToken_acce = cancellationTokenSource_acce.Token;
                 // Clients left from an earlier session are closed before the list is replaced, so
                 // their sockets are not left open after the reference is dropped.
-                foreach (ClientState item in clientSockets)
+                lock (mutx)
                 {
-                    if (item.ClientSocket.Connected)
+                    foreach (ClientState item in clientSockets)
                     {
-                        item.ClientSocket.Close();
+                        if (item.ClientSocket.Connected)
+                        {
+                            item.ClientSocket.Close();
+                        }
+                        item.ClientSocket.Dispose();
                     }
-                    item.ClientSocket.Dispose();
+                    clientSockets = new List<ClientState>();
                 }
-                clientSockets = new List<ClientState>();
 
                 //开始异步接受客户端连接
                 server.BeginAccept(new AsyncCallback(AcceptCallback), server);
@@ -119,6 +123,7 @@ namespace X_SerialPort_NET.Communication
             }
             catch (SocketException ex)
             {
+                server?.Close();
                 string exStr = "Connection failure,cause：" + ex.Message.ToString();
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 // Failure text goes out through the same event as received data, so the display
@@ -172,7 +177,7 @@ namespace X_SerialPort_NET.Communication
         }
         /// <summary>
         /// Static, so it is shared by every server instance; it gains an entry on each connect and
-        /// on each normal disconnect, and nothing shown removes entries.
+        /// loses it on a normal disconnect.
         /// </summary>
         public static List<ClientData> listClientDatas = new List<ClientData>();
         public void GetClientIP(Socket clientSocket)
@@ -186,7 +191,7 @@ namespace X_SerialPort_NET.Communication
                 int clientPort = clientEndPoint.Port;
                 client.port = clientPort;
                 client.ip = clientIP.ToString();
-                listClientDatas.Add(client);
+                lock (listClientDatas) listClientDatas.Add(client);
             }
         }
         //* clientSockets 记录的是 连接服务端的客户端 的 Socket信息 |||| listClientDatas 记录的是 连接服务端的客户端 的 IP、端口 信息
@@ -206,26 +211,35 @@ namespace X_SerialPort_NET.Communication
             {
                 //获得客户端连接对象
                 Socket ser = (Socket)ar.AsyncState;
-                Socket clientSocket = ser.EndAccept(ar);
+                try
+                {
+                    Socket clientSocket = ser.EndAccept(ar);
 
-                // 将客户端连接存储在列表中
-                ClientState clientState = new ClientState(clientSocket);
-                clientSockets.Add(clientState); //    添加客户端连接状态
+                    // 将客户端连接存储在列表中
+                    ClientState clientState = new ClientState(clientSocket);
+                    lock (mutx) clientSockets.Add(clientState); //    添加客户端连接状态
 
-                //获得客户端ip，将其存储在list中
-                GetClientIP(clientSocket);  // 添加客户端 ip 和 端口
+                    //获得客户端ip，将其存储在list中
+                    GetClientIP(clientSocket);  // 添加客户端 ip 和 端口
 
 
-                // 开始异步接收数据
-                clientSocket.BeginReceive(clientState.Buffer, 0,clientState.Buffer.Length , SocketFlags.None, ReceiveCallback, clientState);
+                    // 开始异步接收数据
+                    clientSocket.BeginReceive(clientState.Buffer, 0,clientState.Buffer.Length , SocketFlags.None, ReceiveCallback, clientState);
 
-                // 处理连接的客户端
-                HandleClientComm(clientSocket);
+                    // 处理连接的客户端
+                    HandleClientComm(clientSocket);
 
-                // 继续接受连接
-                ser.BeginAccept(AcceptCallback, ser);
-
-                OnClientConnected(clientSocket.RemoteEndPoint.ToString());
+                    OnClientConnected(clientSocket.RemoteEndPoint.ToString());
+                }
+                catch (SocketException)
+                {
+                    // 客户端连接后立即断开，放弃该连接
+                }
+                finally
+                {
+                    // 继续接受连接，即使本次连接失败
+                    ser.BeginAccept(AcceptCallback, ser);
+                }
 
             }
 
@@ -265,7 +279,7 @@ namespace X_SerialPort_NET.Communication
                     Array.Copy(clientState.Buffer, data.data, bytesRead);
                     data.source = clientState.ClientSocket.RemoteEndPoint.ToString();
 
-                    listDataRecv.Enqueue(data);
+                    lock (mutx) listDataRecv.Enqueue(data);
 
                     //继续异步接收数据
                     //防止服务端关闭后出现报错，需要点击两下关闭窗口的错误
@@ -280,52 +294,53 @@ namespace X_SerialPort_NET.Communication
                 else
                 {
                     Console.WriteLine("Client disconnected.");
-                    //将客户端地址赋值给他
-                    GetClientIP(clientState.ClientSocket);
+                    //将客户端地址从列表中移除
+                    lock (listClientDatas) listClientDatas.RemoveAll(c => c.ip + ":" + c.port == clientState.IpEndPoint);
                     //触发客户端断开连接事件
                     ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
 
                     //移除失去连接的客户端
-                    clientSockets.Remove(clientState);
+                    lock (mutx) clientSockets.Remove(clientState);
                     clientState.ClientSocket.Close();
                     clientState.ClientSocket.Dispose();
                 }
             }
             catch (SocketException )
             {
-                clientSockets.Remove(clientState);
+                lock (mutx) clientSockets.Remove(clientState);
+                clientState.ClientSocket.Close();
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
             }
             catch (ObjectDisposedException)
             {
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
-                clientSockets.Remove(clientState);
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
+                lock (mutx) clientSockets.Remove(clientState);
             }
             catch (ArgumentNullException)
             {
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
-                clientSockets.Remove(clientState);
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
+                lock (mutx) clientSockets.Remove(clientState);
             }
             catch (ArgumentOutOfRangeException )
             {
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
-                clientSockets.Remove(clientState);
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
+                lock (mutx) clientSockets.Remove(clientState);
             }
             catch (InvalidOperationException )
             {
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
-                clientSockets.Remove(clientState);
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
+                lock (mutx) clientSockets.Remove(clientState);
             }
             catch (Exception)
             {
                 Console.WriteLine("Client disconnected.");
-                ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
-                clientSockets.Remove(clientState);
+                ClientDisConnected?.Invoke(clientState.IpEndPoint);
+                lock (mutx) clientSockets.Remove(clientState);
             }
           
         }
@@ -362,9 +377,12 @@ namespace X_SerialPort_NET.Communication
                 isRun = false;
                
                 //关闭客户端连接
-                foreach (ClientState cli in clientSockets)
+                lock (mutx)
                 {
-                    cli.ClientSocket.Close();
+                    foreach (ClientState cli in clientSockets)
+                    {
+                        cli.ClientSocket.Close();
+                    }
                 }
                 // 关闭socket对象
                 if (server != null)
@@ -373,7 +391,7 @@ namespace X_SerialPort_NET.Communication
                     server.Dispose();
                     // The pending queue is dropped only when a server socket exists; undisplayed
                     // data is discarded.
-                    listDataRecv.Clear();
+                    lock (mutx) listDataRecv.Clear();
                 }
                
 
@@ -401,21 +419,25 @@ namespace X_SerialPort_NET.Communication
         {
             try
             {
-                //删除失去连接的客户端
-                for (int i = clientSockets.Count - 1; i >= 0; i--)
+                lock (mutx)
                 {
-                    if (!clientSockets[i].ClientSocket.Connected) 
+                    //删除失去连接的客户端
+                    for (int i = clientSockets.Count - 1; i >= 0; i--)
                     {
-                        clientSockets.RemoveAt(i);
+                        if (!clientSockets[i].ClientSocket.Connected) 
+                        {
+                            clientSockets[i].ClientSocket.Close();
+                            clientSockets.RemoveAt(i);
+                        }
                     }
-                }
 
-                //遍历集合，逐个向客户端发送数据
-                foreach (ClientState item in clientSockets)
-                {
-                    // If one Send throws, the method returns false and clients later in the list
-                    // do not receive this message.
-                    item.ClientSocket.Send(Msg);           
+                    //遍历集合，逐个向客户端发送数据
+                    foreach (ClientState item in clientSockets)
+                    {
+                        // If one Send throws, the method returns false and clients later in the list
+                        // do not receive this message.
+                        item.ClientSocket.Send(Msg);           
+                    }
                 }
                 return true;
             }
@@ -442,10 +464,13 @@ namespace X_SerialPort_NET.Communication
         {
             public Socket ClientSocket { get; set; }
             public byte[] Buffer { get; set; }
+            // 客户端地址，在连接时记录，断开后仍可读取
+            public string IpEndPoint { get; set; }
 
             public ClientState(Socket clientSocket)
             { 
                 ClientSocket = clientSocket;
+                IpEndPoint = clientSocket.RemoteEndPoint.ToString();
                 // A single receive delivers at most 1024 bytes, so longer messages arrive as
                 // several queue entries.
                 Buffer = new byte[1024];
@@ -466,12 +491,20 @@ namespace X_SerialPort_NET.Communication
                     cancellationTokenSource_acce?.Cancel();
 
                     
+                    //关闭客户端连接
+                    lock (mutx)
+                    {
+                        foreach (ClientState cli in clientSockets)
+                        {
+                            cli.ClientSocket.Close();
+                        }
+                    }
                     // 关闭socket对象
                     if (server != null)
                     {
                         server.Close();
                         server.Dispose();
-                        listDataRecv.Clear();
+                        lock (mutx) listDataRecv.Clear();
                         // isRun is cleared only when a server socket exists, so a display thread
                         // started without one keeps running.
                         isRun = false;
@@ -498,12 +531,13 @@ namespace X_SerialPort_NET.Communication
             {
                 try
                 {
-                    // One queued chunk is handled per 50 ms pass, so at most 20 chunks a second
-                    // reach the display; each chunk is at most 1024 bytes.
+                    // Every queued chunk is handed on in each 50 ms pass, so the display keeps up
+                    // with fast clients.
                     Thread.Sleep(50);
-                    if (listDataRecv.Count > 0)
+                    while (listDataRecv.Count > 0)
                     {
-                        classData data = listDataRecv.Dequeue();
+                        classData data;
+                        lock (mutx) data = listDataRecv.Dequeue();
                         byte[] msg = data.data;
                         string source = data.source;
                         if (msg != null)

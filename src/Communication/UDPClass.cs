@@ -68,7 +68,9 @@ namespace X_SerialPort_NET.Communication
 
                 }
 
-                // Both addresses must answer a ping before the socket is created and bound.
+                // Both addresses must answer a ping before the socket is created and bound. A
+                // socket left from an earlier Connect is closed first.
+                udpSocket?.Close();
                 udpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 // The configured remote always goes to slot 0, the first endpoint tried by
                 // sendMsg.
@@ -77,12 +79,13 @@ namespace X_SerialPort_NET.Communication
                 socketEndPoint = new IPEndPoint(IPAddress.Parse(IP_Host.Split(':')[0]), int.Parse(IP_Host.Split(':')[1]));
                 udpSocket.Bind(socketEndPoint);
 
-                // The receive thread is started only if it is not already running. The display
-                // thread below is started on every successful Connect.
+                // The receive thread is started only if it is not already running; one still
+                // alive after Close keeps running on the new socket. The display thread below is
+                // started on every successful Connect.
+                isRunning = true;
                 if (receiveThread == null || !receiveThread.IsAlive)
                 {
                     receiveThread = new Thread(ReceiveLoop);
-                    isRunning = true;
                     receiveThread.Start();
                 }
 
@@ -96,6 +99,7 @@ namespace X_SerialPort_NET.Communication
             }
             catch (SocketException ex)
             {
+                udpSocket?.Close();
                 string strLog = "Connection failure,cause：" + ex.Message.ToString();
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
@@ -390,6 +394,9 @@ namespace X_SerialPort_NET.Communication
             {
                 if (disposing)
                 {
+                    // 停止接收线程和显示线程
+                    isRun = false;
+                    isRunning = false;
                     if (udpSocket != null)
                     {
                         udpSocket.Close();
@@ -437,7 +444,8 @@ namespace X_SerialPort_NET.Communication
         }
         public bool judgeIPAdressPort(string str,out string ip,out int port)
         {
-            string pattern = @"^(?:[0-9]{1,3}\.){3}[0-9]{1,3}:(?:[0-9]{1,4}|[1-5][0-9]{4}|6[0-5][0-5][0-3][0-5])";
+            // 端口为0-65535，其后不能再有字符
+            string pattern = @"^(?:[0-9]{1,3}\.){3}[0-9]{1,3}:(?:[0-9]{1,4}|[1-5][0-9]{4}|6[0-4][0-9]{3}|65[0-4][0-9]{2}|655[0-2][0-9]|6553[0-5])$";
             ip = "";port=0;
             if (Regex.IsMatch(str, pattern))
             {
