@@ -491,7 +491,7 @@ this.KeyPreview = true;
                     {
                         //TCP客户端检测
                         case "TCP Client":
-                            if (!X_SerialPort_NET.Common.ToolClass.IsIPAdress(cbx_ip.Text) && string.IsNullOrEmpty(txt_port.Text))
+                            if (!X_SerialPort_NET.Common.ToolClass.IsIPAdress(cbx_ip.Text) || string.IsNullOrEmpty(txt_port.Text))
                             {
                                 MessageBox.Show("The IP address format is incorrec,please enter again");
                                 state = false;
@@ -562,6 +562,11 @@ this.KeyPreview = true;
                 //如果是已连接状态，则进行断开连接
                 else
                 {
+                    //停止循环发送
+                    if (loopSendTimer != null)
+                    {
+                        TimerClose();
+                    }
                     switch (cbx_agreement_mode.Text)
                     {
                         //TCP客户端关闭
@@ -1107,7 +1112,7 @@ this.KeyPreview = true;
             int value;
 
             // 判断输入是否为整数
-            if (!int.TryParse(txt_send_time.Text, out value))
+            if (!int.TryParse(txt_send_time.Text, out value) || value <= 0)
             {
                 string chinese = "循环发送的时间间隔应为正整数，请重新输入";
                 string english = "The interval for loop sending should be a positive integer, please re-enter";
@@ -1440,9 +1445,10 @@ this.KeyPreview = true;
                 gb_send_content.Enabled = false;
 
                 // The interval is in milliseconds, so the default of 100 sends about ten times a
-                // second. System.Timers.Timer needs a value greater than zero, and Elapsed fires
-                // on a thread-pool thread.
+                // second. System.Timers.Timer needs a value greater than zero, and Elapsed is
+                // raised on the UI thread through the form, as it reads and changes controls.
                 loopSendTimer = new Timer(int.Parse(txt_send_time.Text));
+                loopSendTimer.SynchronizingObject = this;
                 loopSendTimer.Enabled = true;//打开定时器
                 loopSendTimer.Elapsed += TimerElapsed;//指定时间执行事件
 
@@ -1531,8 +1537,7 @@ this.KeyPreview = true;
                             client.sendMsg(bytes_send);
                             if (!send_noshow)
                             {
-                                // SendData also runs on the loop timer's thread-pool thread, so
-                                // log output is marshalled to the UI thread with Invoke.
+                                // Log output is marshalled to the UI thread with Invoke.
                                 this.Invoke(new Action(() =>
                                 {
                                     log.showSendMsg(msg);
@@ -1558,8 +1563,8 @@ this.KeyPreview = true;
                         if (serialPort != null)
                         {
                             // The serial class takes a string, so the encoded bytes are decoded
-                            // back to UTF-8 text before SendCMD.
-                            serialPort.SendCMD(Encoding.UTF8.GetString(bytes_send));
+                            // one char per byte (Latin-1), which the port encodes back unchanged.
+                            serialPort.SendCMD(Encoding.GetEncoding(28591).GetString(bytes_send));
                             if (!send_noshow)
                             {
                                 this.Invoke(new Action(() =>
@@ -1638,7 +1643,7 @@ this.KeyPreview = true;
             {
                 // Only the raw bytes are queued here. Formatting, saving, display and counting all
                 // happen on ReceiveDataThread in ThreadReceiveData.
-                listDataRecv.Enqueue(msg);
+                lock (listDataRecv) listDataRecv.Enqueue(msg);
 
             }
             catch (Exception)
@@ -1656,13 +1661,13 @@ this.KeyPreview = true;
             {
                 try
                 {
-                    // Each pass takes only one queued message and then sleeps 20 ms, so the
-                    // display drains at most about 50 messages a second. A faster sender makes the
-                    // queue grow until traffic slows.
-                    if (listDataRecv.Count > 0)
+                    // Each pass takes every queued message and then sleeps 20 ms, so the display
+                    // keeps up with a fast sender.
+                    while (listDataRecv.Count > 0)
                     {
                         string str_recvData="";
-                        byte[] queueData = listDataRecv.Dequeue();
+                        byte[] queueData;
+                        lock (listDataRecv) queueData = listDataRecv.Dequeue();
                         // Hex takes precedence over character display. With neither flag set the
                         // text stays empty, but the byte counters still advance.
                         if (recv_hexShow)

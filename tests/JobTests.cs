@@ -56,6 +56,9 @@ namespace X_SerialPort_NET.Tests
                 host.Check("cb_seng_lineFeed");
                 host.Send("hello");
                 Assert.Equal("hello\r\n", FormHost.ReadText(device, 7));
+                host.Check("rb_send_hexShow");
+                host.Send("C3 FF 41");
+                Assert.Equal(new byte[] { 0xC3, 0xFF, 0x41, 0x0D, 0x0A }, FormHost.Read(device, 5));
 
                 host.Click("btn_connect");
                 Assert.Contains(host.Text("btn_connect"), new[] { "connect", "连接" });
@@ -75,6 +78,9 @@ namespace X_SerialPort_NET.Tests
                 {
                     client.GetStream().Write(Encoding.UTF8.GetBytes("ping"), 0, 4);
                     Assert.True(FormHost.WaitFor(() => host.Log.Contains("ping")));
+                    // A fast client is shown as fast as it sends, not one chunk per pass.
+                    client.GetStream().Write(new byte[200000], 0, 200000);
+                    Assert.True(FormHost.WaitFor(() => host.Text("label_receive") == "RX:200004", 3000), host.Text("label_receive"));
                     host.Send("pong");
                     Assert.Equal("pong", FormHost.ReadText(client.GetStream(), 4));
 
@@ -196,6 +202,12 @@ namespace X_SerialPort_NET.Tests
                 host.Click("btn_send");
                 Assert.Contains(host.Text("btn_send"), new[] { "send", "发送" });
                 Assert.DoesNotContain("AB", host.Log.Replace("41 42", ""));
+
+                // Disconnecting stops a running loop, so send is ready again on the next connect.
+                host.Click("btn_send");
+                host.Click("btn_connect");
+                Assert.Equal("send", host.Text("btn_send"));
+                Assert.True(host.Ui(() => host.Get<Control>("txt_send").Enabled));
             }
         }
 

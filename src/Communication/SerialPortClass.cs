@@ -131,6 +131,9 @@ namespace X_SerialPort_NET.Communication
 
                     serialPort.WriteBufferSize = 20971520;
 
+                    // 每个字符对应一个字节（Latin-1），发送的字节不被改变
+                    serialPort.Encoding = Encoding.GetEncoding(28591);
+
                     //打开串口 
                     serialPort.Open();
                     // The handler is attached after opening, so a failed Open never leaves a
@@ -249,8 +252,8 @@ namespace X_SerialPort_NET.Communication
                 {
                     //清空缓冲区
                     serialPort.DiscardOutBuffer();
-                    // Write(string) encodes with the port's Encoding, not UTF-8 as in the hex
-                    // helpers.
+                    // Write(string) encodes with the port's Encoding, Latin-1, one byte per char,
+                    // not UTF-8 as in the hex helpers.
                     serialPort.Write(cmd);
                 }
                 catch (Exception ex)
