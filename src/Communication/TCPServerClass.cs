@@ -297,7 +297,7 @@ namespace X_SerialPort_NET.Communication
                     //将客户端地址从列表中移除
                     lock (listClientDatas) listClientDatas.RemoveAll(c => c.ip + ":" + c.port == clientState.IpEndPoint);
                     //触发客户端断开连接事件
-                    ClientDisConnected?.Invoke(clientState.ClientSocket.RemoteEndPoint.ToString());
+                    ClientDisConnected?.Invoke(clientState.IpEndPoint);
 
                     //移除失去连接的客户端
                     lock (mutx) clientSockets.Remove(clientState);
