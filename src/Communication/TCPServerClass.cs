@@ -229,7 +229,7 @@ namespace X_SerialPort_NET.Communication
                     // 处理连接的客户端
                     HandleClientComm(clientSocket);
 
-                    OnClientConnected(clientSocket.RemoteEndPoint.ToString());
+                    OnClientConnected(clientState.IpEndPoint);
                 }
                 catch (SocketException)
                 {
@@ -277,7 +277,7 @@ namespace X_SerialPort_NET.Communication
                     // Copy out before BeginReceive is issued again, because the next receive
                     // reuses the same per-client buffer and would overwrite these bytes.
                     Array.Copy(clientState.Buffer, data.data, bytesRead);
-                    data.source = clientState.ClientSocket.RemoteEndPoint.ToString();
+                    data.source = clientState.IpEndPoint;
 
                     lock (mutx) listDataRecv.Enqueue(data);
 
