@@ -89,7 +89,7 @@ namespace X_SerialPort_NET.Communication
         {
             // Returns false when the port is already open, so a second call never starts a second
             // reader thread.
-            bool rest = false;
+            bool result = false;
             if (!serialPort.IsOpen)
             {
                 try
@@ -140,7 +140,7 @@ namespace X_SerialPort_NET.Communication
                     // subscription behind.
                     serialPort.DataReceived += new SerialDataReceivedEventHandler(serialPort1_DataReceived);
 
-                    rest = true;
+                    result = true;
                     //开启线程
                     isRun = true;
 
@@ -155,10 +155,10 @@ namespace X_SerialPort_NET.Communication
                 }
                 catch (Exception)
                 {
-                    return rest;
+                    return result;
                 }
             }
-            return rest;
+            return result;
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace X_SerialPort_NET.Communication
         {
             // Returns true when the port was already closed, so callers can treat the port as
             // closed either way.
-            bool rest = false;
+            bool result = false;
             if (serialPort != null)
             {
                 if (serialPort.IsOpen)
@@ -179,15 +179,15 @@ namespace X_SerialPort_NET.Communication
                     isRun = false;
                     //关闭线程
                     StartGetData.Abort();
-                    rest = true;
+                    result = true;
                 }
                 else
                 {
-                    rest = true;
+                    result = true;
                 }
             }
 
-            return rest;
+            return result;
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace X_SerialPort_NET.Communication
                 {
                     // Errors reach the user as message boxes rather than exceptions, so callers
                     // never see a failure.
-                    MessageBox.Show(ex.Message.ToString());
+                    MessageBox.Show(ex.Message);
                 }
             }
             else

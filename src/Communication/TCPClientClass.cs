@@ -35,7 +35,7 @@ namespace X_SerialPort_NET.Communication
         public bool IsConnect = false;
 
         /// <summary> 用于判断检测掉线频率 </summary>
-        private int Disconnect = 0;
+        private int DisconnectCount = 0;
 
         private byte[] buffer = new byte[1024];  //数据接收的临时缓存区
         private object mutx = new object();      //定义锁
@@ -85,18 +85,18 @@ namespace X_SerialPort_NET.Communication
                     if (client != null && !isConnect || client.LocalEndPoint == null)
                     {
                         IsConnect = false;
-                        Disconnect = Disconnect + 1;
-                        string msg1 = string.Format("detected IP:{0} disconnect,start reconnecting,current frequency：{1} \r\n", IP, Disconnect);
-                        ReceiveMsgChanged?.Invoke(Encoding.UTF8.GetBytes(msg1));  //定义数值接收托管函数
+                        DisconnectCount = DisconnectCount + 1;
+                        string msgDisconnect = string.Format("detected IP:{0} disconnect,start reconnecting,current frequency：{1} \r\n", IP, DisconnectCount);
+                        ReceiveMsgChanged?.Invoke(Encoding.UTF8.GetBytes(msgDisconnect));  //定义数值接收托管函数
 
                         // Connect() runs on this detection thread and, on success, starts a new
                         // receive loop, a new display thread and a new detection thread, which
                         // take over; this loop and the old display thread end at their next check.
                         if (Connect())
                         {
-                            Disconnect = 0;
-                            string msg2 = string.Format("IP:{0} automatic reconnection succeeded{1}", IP, "\r\n");
-                            ReceiveMsgChanged?.Invoke(Encoding.UTF8.GetBytes(msg2));  //定义数值接收托管函数
+                            DisconnectCount = 0;
+                            string msgReconnect = string.Format("IP:{0} automatic reconnection succeeded{1}", IP, "\r\n");
+                            ReceiveMsgChanged?.Invoke(Encoding.UTF8.GetBytes(msgReconnect));  //定义数值接收托管函数
                         }
                     }
                     else
@@ -166,9 +166,9 @@ namespace X_SerialPort_NET.Communication
                 p.Dispose();
                 if (rep.Status != IPStatus.Success)//如果状态不是成功
                 {
-                    string sock = "Connection failure,cause：" + "IP unreachable";
-                    byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                    ReceiveMsgChanged?.Invoke(sendbytes);
+                    string strLog = "Connection failure,cause：" + "IP unreachable";
+                    byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                    ReceiveMsgChanged?.Invoke(bMsgLog);
                     return false;
                 }
 
@@ -191,14 +191,14 @@ namespace X_SerialPort_NET.Communication
                     {
                         client.EndConnect(result);
                         Console.WriteLine("连接成功");
-                        Disconnect = 0;  //复位掉线检测计数
+                        DisconnectCount = 0;  //复位掉线检测计数
                         IsConnect = true;
                     }
                     catch (SocketException e)
                     {
-                       string sock = "Connection failure,cause：" + e.Message.ToString();
-                        byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                        ReceiveMsgChanged?.Invoke(sendbytes);
+                       string strLog = "Connection failure,cause：" + e.Message;
+                        byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                        ReceiveMsgChanged?.Invoke(bMsgLog);
                         client.Close();
                         return false;
                     }
@@ -220,44 +220,44 @@ namespace X_SerialPort_NET.Communication
             }
             catch (SocketException ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (System.ObjectDisposedException ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentNullException ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (InvalidOperationException ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (Exception ex)
             {
-                string sock = "Connection failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Connection failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
         }
@@ -292,9 +292,9 @@ namespace X_SerialPort_NET.Communication
             }
             catch (Exception ex)
             {
-                string sock = "Shutdown failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Shutdown failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
         }
@@ -322,7 +322,7 @@ namespace X_SerialPort_NET.Communication
                 // EndReceive returns 0 when the peer closes gracefully; then no further
                 // BeginReceive is posted and receiving stops until the detection thread
                 // reconnects.
-                int length = (int)this.client.EndReceive(ar);
+                int length = client.EndReceive(ar);
                 if (length > 0)
                 {
                     // The shared 1024-byte buffer is reused by the next BeginReceive, so each
@@ -417,34 +417,34 @@ namespace X_SerialPort_NET.Communication
                 // Nothing was sent because the client was null or not connected.
                 return false;
             }
-            catch (SocketException exso)
+            catch (SocketException ex)
             {
 
-               string sock = "Send failure,cause：" + exso.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+               string strLog = "Send failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
-            catch (ObjectDisposedException exin)
+            catch (ObjectDisposedException ex)
             {
 
-                string sock = "Send failure,cause：" + exin.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Send failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
-            catch (ArgumentNullException exla)
+            catch (ArgumentNullException ex)
             {
-                string sock = "Send failure,cause：" + exla.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Send failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (Exception ex)
             {
-                string sock = "Send failure,cause：" + ex.Message.ToString();
-                byte[] sendbytes = Encoding.UTF8.GetBytes(sock);
-                ReceiveMsgChanged?.Invoke(sendbytes);
+                string strLog = "Send failure,cause：" + ex.Message;
+                byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
+                ReceiveMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
         }

@@ -7,8 +7,6 @@ using System.Net.Sockets;
 using System.Threading;
 using X_SerialPort_NET.Common;
 using System.Windows.Forms;
-using static X_SerialPort_NET.Communication.TCPServerClass;
-using System.Security.Cryptography;
 
 namespace X_SerialPort_NET.Communication
 {
@@ -124,7 +122,7 @@ namespace X_SerialPort_NET.Communication
             catch (SocketException ex)
             {
                 server?.Close();
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 // Failure text goes out through the same event as received data, so the display
                 // shows it as UTF-8 bytes like any message.
@@ -133,35 +131,35 @@ namespace X_SerialPort_NET.Communication
             }
             catch (ObjectDisposedException ex)
             {
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 ReceiveMsgChanged?.Invoke(exbuffer);
                 return false;
             }
             catch (ArgumentNullException ex)
             {
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 ReceiveMsgChanged?.Invoke(exbuffer);
                 return false;
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 ReceiveMsgChanged?.Invoke(exbuffer);
                 return false;
             }
             catch (InvalidOperationException ex)
             {
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 ReceiveMsgChanged?.Invoke(exbuffer);
                 return false;
             }
             catch (Exception ex)
             {
-                string exStr = "Connection failure,cause：" + ex.Message.ToString();
+                string exStr = "Connection failure,cause：" + ex.Message;
                 byte[] exbuffer = Encoding.UTF8.GetBytes(exStr);
                 ReceiveMsgChanged?.Invoke(exbuffer);
                 return false;
@@ -539,7 +537,6 @@ namespace X_SerialPort_NET.Communication
                         classData data;
                         lock (mutx) data = listDataRecv.Dequeue();
                         byte[] msg = data.data;
-                        string source = data.source;
                         if (msg != null)
                         {
                             ReceiveMsgChanged?.Invoke(msg);

@@ -37,7 +37,7 @@ namespace X_SerialPort_NET.Communication
         public string IP_Remote{get;set;}
         #endregion
 
-        #region connetc
+        #region connect
         public bool Connect()
         {
             try
@@ -100,42 +100,42 @@ namespace X_SerialPort_NET.Communication
             catch (SocketException ex)
             {
                 udpSocket?.Close();
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ObjectDisposedException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentNullException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (InvalidOperationException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (Exception ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
@@ -257,7 +257,7 @@ namespace X_SerialPort_NET.Communication
                 if (currentIndex < list_remoteEndPoint.Count)
                 {
                     firstSuccessfulEndPoint = "";
-                    IPEndPoint e = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                    EndPoint e = list_remoteEndPoint[currentIndex];
                     udpSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None, e, new AsyncCallback(SendCallback), data);
                 }
             }
@@ -276,7 +276,7 @@ namespace X_SerialPort_NET.Communication
                 // remoteEndPoint.
                 if (currentIndex < list_remoteEndPoint.Count)
                 {                    
-                    IPEndPoint e = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                    EndPoint e = list_remoteEndPoint[currentIndex];
                     udpSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None,e, new AsyncCallback(SendCallback), data);
                 }
 
@@ -304,42 +304,42 @@ namespace X_SerialPort_NET.Communication
             }
             catch (SocketException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ObjectDisposedException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentNullException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (InvalidOperationException ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
             }
             catch (Exception ex)
             {
-                string strLog = "Connection failure,cause：" + ex.Message.ToString();
+                string strLog = "Connection failure,cause：" + ex.Message;
                 byte[] bMsgLog = Encoding.UTF8.GetBytes(strLog);
                 UDPRcvMsgChanged?.Invoke(bMsgLog);
                 return false;
@@ -365,7 +365,6 @@ namespace X_SerialPort_NET.Communication
                         {
                             classData data = listDataRecv.Dequeue();
                             byte[] bMsg = data.data;
-                            string str_source= data.source;
                             if (bMsg != null)
                             {
 
