@@ -54,7 +54,7 @@ this.KeyPreview = true;
             agreement_mode = cbx_agreement_mode.Text;
             txt_recv_path.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop)+"\\Log";
             // The language is stored here and applied in MainForm_Load, after init.
-            Language1 = Language;
+            startLanguage = Language;
         }
 
         private void MainForm_Load(object sender, EventArgs e)
@@ -67,7 +67,7 @@ this.KeyPreview = true;
             init();
 
 
-            if (Language1=="Chinese")
+            if (startLanguage=="Chinese")
             {
                 SetLanguage("zh-CN");
             }
@@ -491,21 +491,21 @@ this.KeyPreview = true;
                     {
                         //TCP客户端检测
                         case "TCP Client":
-                            if (!X_SerialPort_NET.Common.ToolClass.IsIPAdress(cbx_ip.Text) || string.IsNullOrEmpty(txt_port.Text))
+                            if (!ToolClass.IsIPAdress(cbx_ip.Text) || string.IsNullOrEmpty(txt_port.Text))
                             {
                                 MessageBox.Show("The IP address format is incorrec,please enter again");
                                 state = false;
                             }
                             else
                             {
-                                state = TCPClientConnect() ? true : false;
+                                state = TCPClientConnect();
                             }
                             break;
                         //TCP服务器检测
                         case "TCP Server":
-                            if (X_SerialPort_NET.Common.ToolClass.IsIPAdress(cbx_ip.Text) || !string.IsNullOrEmpty(txt_port.Text))
+                            if (ToolClass.IsIPAdress(cbx_ip.Text) || !string.IsNullOrEmpty(txt_port.Text))
                             {
-                                state = TCPServerConnect() ? true : false;
+                                state = TCPServerConnect();
                             }
                             else
                             {
@@ -522,14 +522,14 @@ this.KeyPreview = true;
                             }
                             else
                             {
-                                state = SerialPortOpen() ? true : false;
+                                state = SerialPortOpen();
                             }
                             break;
                         //UDP 端口检测
                         case "UDP":
-                            if (X_SerialPort_NET.Common.ToolClass.IsIPAdress(cbx_ip.Text) || !string.IsNullOrEmpty(txt_port.Text))
+                            if (ToolClass.IsIPAdress(cbx_ip.Text) || !string.IsNullOrEmpty(txt_port.Text))
                             {
-                                state = UCPConnect() ? true : false;
+                                state = UDPConnect();
                             }
                             else
                             {
@@ -583,7 +583,7 @@ this.KeyPreview = true;
                             break;
                         //UDP关闭
                         case "UDP":
-                            UCPClose();
+                            UDPClose();
                             break;
                           
                         default:
@@ -699,9 +699,9 @@ this.KeyPreview = true;
         private void btn_Close_Click(object sender, EventArgs e)
         {
             //提示框的显示内容
-            string chinese = lab_language_change.Text == "English" ? "Are you sure you want to close the program ?" : "确定要关闭程序吗";
-            string chinese1 = lab_language_change.Text == "English" ? "Tips" : "提示";
-            DialogResult result = MessageBox.Show(chinese, chinese1, MessageBoxButtons.YesNo);
+            string message = lab_language_change.Text == "English" ? "Are you sure you want to close the program ?" : "确定要关闭程序吗";
+            string caption = lab_language_change.Text == "English" ? "Tips" : "提示";
+            DialogResult result = MessageBox.Show(message, caption, MessageBoxButtons.YesNo);
             // isRun is cleared so that ThreadReceiveData leaves its loop. The connection is closed
             // only when btn_connect shows the connected text.
             if (result == DialogResult.Yes)//确定则关闭窗口
@@ -728,7 +728,7 @@ this.KeyPreview = true;
                             break;
                         //UDP关闭
                         case "UDP":
-                            UCPClose();
+                            UDPClose();
                             break;
 
                         default:
@@ -874,22 +874,22 @@ this.KeyPreview = true;
                         {
                             for (int i = 0; i < serialPortset.Count; i++)
                             {
-                                cbx_COM.Items.Add(serialPortset[i].ToString());
+                                cbx_COM.Items.Add(serialPortset[i]);
                             }
                             // The first port found is preselected. With none, cbx_COM stays empty
                             // and btn_connect_Click refuses to open.
-                            cbx_COM.Text = serialPortset[0].ToString();
+                            cbx_COM.Text = serialPortset[0];
                         }
 
 
                         //1，设置默认波特率 9600
-                        cbx_baud.Text = (9600).ToString();
+                        cbx_baud.Text = "9600";
                         //2，串口数据位选择  8位
-                        cbx_data_bit.Text = (8).ToString();
+                        cbx_data_bit.Text = "8";
                         //3，奇偶校验位选择 无
                         cbx_parity.Text = "None";
                         //4，停止位设置为 1
-                        cbx_stop_bit.Text = (1).ToString();
+                        cbx_stop_bit.Text = "1";
                         #endregion
 
                         break;
@@ -924,7 +924,7 @@ this.KeyPreview = true;
                         //添加本地回环地址并设置默认值
                         cbx_ip.Items.Add("127.0.0.1");
                         cbx_ip.Text = cbx_ip.Items[0].ToString();
-                        txt_port.Text = (15000).ToString();
+                        txt_port.Text = "15000";
 
                         //设置控制台界面的内容
                         cbx_ip.Font = new Font("Arial", 11);
@@ -965,7 +965,7 @@ this.KeyPreview = true;
                         //添加本地回环地址并设置默认值
                         cbx_ip.Items.Add("127.0.0.1");
                         cbx_ip.Text = cbx_ip.Items[0].ToString();
-                        txt_port.Text = (15000).ToString();
+                        txt_port.Text = "15000";
 
                         //设置控制台界面的内容
                         cbx_ip.Font = new Font("Arial", 11);
@@ -996,9 +996,9 @@ this.KeyPreview = true;
                         if (ip2.Count > 0)
                         {
                             // In UDP mode both boxes hold "ip:port". cbx_ip is the local endpoint
-                            // and txt_port the remote one, as UCPConnect reads them.
-                            cbx_ip.Text = ip2[0] + ":" + (15000);
-                            txt_port.Text = ip2[0] + ":" + (15001);
+                            // and txt_port the remote one, as UDPConnect reads them.
+                            cbx_ip.Text = ip2[0] + ":15000";
+                            txt_port.Text = ip2[0] + ":15001";
 
                         }
                         //如果本机没有可用的IP，则设置默认值
@@ -1119,7 +1119,7 @@ this.KeyPreview = true;
                 MessageBox.Show(lab_language_change.Text == "English" ?  english:chinese);
 
                 //还原为默认的数值
-                txt_send_time.Text = (100).ToString();
+                txt_send_time.Text = "100";
             }
             else
             {
@@ -1357,13 +1357,13 @@ this.KeyPreview = true;
 
         #endregion
 
-        #region UCP
+        #region UDP
 
         /// <summary>
         /// UDP端口打开的方法
         /// </summary>
         /// <returns>连接成功 返回ture  连接失败 返回false<returns>
-        private bool UCPConnect()
+        private bool UDPConnect()
         {
             bool result = false;
             try
@@ -1417,7 +1417,7 @@ this.KeyPreview = true;
         /// UDP端口关闭的方法
         /// </summary>
         /// <returns>连接成功 返回ture  连接失败 返回false<returns>
-        private bool UCPClose()
+        private bool UDPClose()
         {
             if (UDP != null)
             {
@@ -1578,7 +1578,7 @@ this.KeyPreview = true;
 
                         if (UDP != null)
                         {
-                            UDP.sendMsg(bytes_send, out string errorString);
+                            UDP.sendMsg(bytes_send, out string remoteEndPoint);
                             if (!send_noshow)
                             {
                                 this.Invoke(new Action(() =>
@@ -1733,7 +1733,7 @@ this.KeyPreview = true;
         #region 中英文选择
 
         ResourceManager resourceManager;
-        private string Language1 = "English";
+        private string startLanguage = "English";
 
         /// <summary>
         /// 中英文切换功能
